@@ -1,0 +1,28 @@
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using DRALAVAN.Lib.Aliyun.Sts;
+
+namespace DRALAVAN.Lib.Aliyun.Sts
+{
+    /// <summary>
+    /// 依赖注入扩展类
+    /// </summary>
+    public static class DependencyInjectionExtension
+    {
+        /// <summary>
+        /// 依赖注入
+        /// </summary>
+        /// <param name="services"></param>
+        /// <param name="configuration"></param>
+        public static IServiceCollection AddAliyunStsService(this IServiceCollection services, IConfiguration configuration)
+        {
+            // Only the options system is registered; the configuration argument is not bound here,
+            // so AliyunAcsStsOptions keeps its defaults unless bound elsewhere.
+            services.AddOptions();
+            // Scoped lifetime builds one service per scope, and each instance takes the options
+            // value current at that moment.
+            services.AddScoped<IAliyunStsService, AliyunStsService>();
+            return services;
+        }
+    }
+}
