@@ -142,9 +142,7 @@ namespace DRALAVAN.Lib.Aliyun.Sts
                 // configuration; with no buckets the statement has no resources.
                 accessPolicy.AddStatement("", true, buckets);
                 var policy = JsonSerializer.Serialize(accessPolicy);
-                // The expiresIn argument is ignored here; the lifetime always comes from
-                // TokenExpireTime in configuration.
-                var response = requestAssumeRole(accessKeyId, accessKeySecret, _aliyunconfig.RoleArn!, roleSessionName, policy, _aliyunconfig.TokenExpireTime);
+                var response = requestAssumeRole(accessKeyId, accessKeySecret, _aliyunconfig.RoleArn!, roleSessionName, policy, expiresIn);
                 _logger.LogInformation("GetAliyunStsToken");
                 var stsToken = new AliyunStsDto
                 {

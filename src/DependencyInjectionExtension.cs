@@ -1,6 +1,7 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using DRALAVAN.Lib.Aliyun.Sts;
+using DRALAVAN.Lib.Aliyun.Sts.Configuration;
 
 namespace DRALAVAN.Lib.Aliyun.Sts
 {
@@ -16,9 +17,8 @@ namespace DRALAVAN.Lib.Aliyun.Sts
         /// <param name="configuration"></param>
         public static IServiceCollection AddAliyunStsService(this IServiceCollection services, IConfiguration configuration)
         {
-            // Only the options system is registered; the configuration argument is not bound here,
-            // so AliyunAcsStsOptions keeps its defaults unless bound elsewhere.
             services.AddOptions();
+            services.Configure<AliyunAcsStsOptions>(configuration);
             // Scoped lifetime builds one service per scope, and each instance takes the options
             // value current at that moment.
             services.AddScoped<IAliyunStsService, AliyunStsService>();

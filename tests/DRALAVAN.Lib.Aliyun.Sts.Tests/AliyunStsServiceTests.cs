@@ -75,5 +75,27 @@ namespace DRALAVAN.Lib.Aliyun.Sts.Tests
             Assert.Contains("404", error.Message);
             Assert.Equal("InvalidAccessKeyId.NotFound", error.Data["code"]);
         }
+
+        [Fact]
+        public void V1TokenHonoursExpiresInAndBuckets()
+        {
+            var token = CreateService("ak").GetAliyunStsToken(900, "bucket-a", "bucket-b");
+
+            Assert.Equal(200, token.Status);
+            Assert.StartsWith("STS.", token.AccessKeyId);
+            Assert.False(string.IsNullOrEmpty(token.Security));
+            AssertExpiresIn(900, token.Expiration);
+            Assert.Equal(new[] { "acs:oss:*:*:bucket-a/*", "acs:oss:*:*:bucket-b/*" }, token.Policy!.Statement.Single().Resource);
+        }
+
+        [Fact]
+        public void V1RefusalBecomesStatusAndMessage()
+        {
+            var token = CreateService("").GetAliyunStsToken(900, "bucket-a");
+
+            Assert.Equal(404, token.Status);
+            Assert.Equal("Specified access key is not found.", token.Message);
+            Assert.Null(token.AccessKeyId);
+        }
     }
 }
