@@ -157,12 +157,12 @@ namespace DRALAVAN.Lib.Aliyun.Sts
             }
             catch (ClientException ex)
             {
-                // A ClientException is turned into a result instead of thrown; Convert.ToInt32
-                // throws if ErrorCode is not numeric text, and other exception types still
-                // propagate.
+                // A ClientException is turned into a result instead of thrown; an ErrorCode that
+                // is not numeric text, such as STS's textual codes, gives status 400, and other
+                // exception types still propagate.
                 return new AliyunStsDto
                 {
-                    Status = Convert.ToInt32(ex.ErrorCode),
+                    Status = int.TryParse(ex.ErrorCode, out var status) ? status : 400,
                     Message = ex.Message
                 };
             }

@@ -36,7 +36,7 @@ namespace Aliyun.Acs.Core
         }
 
         /// <summary>
-        /// Sends the request and waits for the reply; an error reply becomes a ClientException.
+        /// Sends the request and waits for the reply; an error reply becomes a ClientException with STS's textual Code.
         /// </summary>
         public Auth.Sts.AssumeRoleResponse GetAcsResponse(Auth.Sts.AssumeRoleRequest request)
         {
@@ -45,7 +45,7 @@ namespace Aliyun.Acs.Core
                 ("Policy", request.Policy), ("DurationSeconds", request.DurationSeconds)).GetAwaiter().GetResult();
             if (status >= 400)
             {
-                throw new Exceptions.ClientException(status.ToString(), StsHttp.Field(json, "Message"));
+                throw new Exceptions.ClientException(StsHttp.Field(json, "Code")!, StsHttp.Field(json, "Message"));
             }
             return JsonSerializer.Deserialize<Auth.Sts.AssumeRoleResponse>(json)!;
         }

@@ -93,7 +93,7 @@ namespace DRALAVAN.Lib.Aliyun.Sts.Tests
         {
             var token = CreateService("").GetAliyunStsToken(900, "bucket-a");
 
-            Assert.Equal(404, token.Status);
+            Assert.Equal(400, token.Status);
             Assert.Equal("Specified access key is not found.", token.Message);
             Assert.Null(token.AccessKeyId);
         }
