@@ -130,9 +130,8 @@ namespace DRALAVAN.Lib.Aliyun.Sts
         /// <param name="expiresIn">有效期</param>
         private AliyunStsDto GenerateTokenV1(long expiresIn = 3600, params string[] buckets)
         {
-            // The null-forgiving operator does not check anything; an empty session name from
-            // configuration is passed on unchanged.
-            var roleSessionName = _aliyunconfig.RoleSessionName!;
+            // An empty session name from configuration is passed on unchanged.
+            var roleSessionName = _aliyunconfig.RoleSessionName;
             try
             {
                 var (accessKeyId, accessKeySecret) = (_aliyunconfig.AccessKeyId, _aliyunconfig.AccessKeySecret);
@@ -142,7 +141,7 @@ namespace DRALAVAN.Lib.Aliyun.Sts
                 // configuration; with no buckets the statement has no resources.
                 accessPolicy.AddStatement("", true, buckets);
                 var policy = JsonSerializer.Serialize(accessPolicy);
-                var response = requestAssumeRole(accessKeyId, accessKeySecret, _aliyunconfig.RoleArn!, roleSessionName, policy, expiresIn);
+                var response = requestAssumeRole(accessKeyId, accessKeySecret, _aliyunconfig.RoleArn, roleSessionName, policy, expiresIn);
                 _logger.LogInformation("GetAliyunStsToken");
                 var stsToken = new AliyunStsDto
                 {
@@ -183,7 +182,7 @@ namespace DRALAVAN.Lib.Aliyun.Sts
             {
                 // REGIONID comes from configuration, not from the caller, so every V1 token uses
                 // one fixed region.
-                var clientProfile = DefaultProfile.GetProfile(_aliyunconfig.REGIONID!, accessKeyId!, accessKeySecret!);
+                var clientProfile = DefaultProfile.GetProfile(_aliyunconfig.REGIONID, accessKeyId, accessKeySecret);
                 var client = new DefaultAcsClient(clientProfile);
                 var request = new global::Aliyun.Acs.Core.Auth.Sts.AssumeRoleRequest
                 {
