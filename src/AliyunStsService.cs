@@ -134,16 +134,15 @@ namespace DRALAVAN.Lib.Aliyun.Sts
             var roleSessionName = _aliyunconfig.RoleSessionName;
             try
             {
-                var (accessKeyId, accessKeySecret) = (_aliyunconfig.AccessKeyId, _aliyunconfig.AccessKeySecret);
                 //请求Token服务接口获取STS Token
                 var accessPolicy = new AliyunRAMPolicy();
                 // The policy grants the buckets passed in by the caller, not the Bucket list from
                 // configuration; with no buckets the statement has no resources.
                 accessPolicy.AddStatement("", true, buckets);
                 var policy = JsonSerializer.Serialize(accessPolicy);
-                var response = requestAssumeRole(accessKeyId, accessKeySecret, _aliyunconfig.RoleArn, roleSessionName, policy, expiresIn);
+                var response = requestAssumeRole(_aliyunconfig.AccessKeyId, _aliyunconfig.AccessKeySecret, _aliyunconfig.RoleArn, roleSessionName, policy, expiresIn);
                 _logger.LogInformation("GetAliyunStsToken");
-                var stsToken = new AliyunStsDto
+                return new AliyunStsDto
                 {
                     Status = 200,
                     AccessKeyId = response.Credentials.AccessKeyId,
@@ -152,7 +151,6 @@ namespace DRALAVAN.Lib.Aliyun.Sts
                     Security = response.Credentials.SecurityToken,
                     Policy = accessPolicy
                 };
-                return stsToken;
             }
             catch (ClientException ex)
             {
